@@ -110,8 +110,4 @@ public static partial class Host
         make("CreditsController").AddComponent<CreditsController>();
         text("Credits", "Credits");
     }
-
-    private static void prefabs()
-    {
-    }
 }

@@ -184,21 +184,24 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        [NonSerialized] private bool playing;
+        public bool playOnAwake;
+        //Seconds a play lasts; 0 plays until stopped
+        public float duration;
+        [NonSerialized] private float playingUntil = float.NegativeInfinity;
 
         public bool isPlaying
         {
-            get { return playing; }
+            get { return Time.time < playingUntil; }
         }
 
         public void Play()
         {
-            playing = true;
+            playingUntil = duration > 0 ? Time.time + duration : float.PositiveInfinity;
         }
 
         public void Stop()
         {
-            playing = false;
+            playingUntil = float.NegativeInfinity;
         }
 
         public void Clear()

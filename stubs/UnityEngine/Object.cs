@@ -79,7 +79,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return id;
         }
     }
 
