@@ -46,6 +46,27 @@ public static partial class Host
             ("coins", coins), ("recordEndWindow", best), ("puntuationEndWindow", score), ("endWindow", endWindow),
             ("cameraFollow", cameraFollow), ("title", title), ("spacebarNotClicked", spacebarNotClicked),
             ("spaceBarClicked", spaceBarClicked), ("coinsIcon", coinsIcon));
+
+        GameObject ambient = make("Ambient");
+        sound(ambient, scene + " ambient");
+        ambient.AddComponent<PlaySoundRandomly>();
+        if (scene == "China")
+        {
+            Color clearSky = new Color(1, 0.95f, 0.8f);
+            GameObject lightning = make("Lightning");
+            sound(lightning, "thunder");
+            GameObject rain = particles("Rain", false);
+            rain.SetActive(false);
+            add<Rain>(make("Weather"), ("clearSky", clearSky), ("light", add<Light>(make("Sun"), ("color", clearSky))),
+                ("lightningLight", add<Light>(lightning, ("enabled", false))), ("timeDurationRain", 15f),
+                ("timeDurationToDark", 3f), ("rain", rain.GetComponent<ParticleSystem>()));
+        }
+        else if (scene == "Aladdin")
+        {
+            GameObject fog = particles("Fog", false);
+            fog.SetActive(false);
+            add<DesertFog>(make("Desert"), ("fog", fog.GetComponent<ParticleSystem>()), ("durationFog", 8f));
+        }
     }
 
     private static void prefabs()
@@ -115,7 +136,12 @@ public static partial class Host
         Resources.add(path + "First2", floorRow("First2", coins));
 
         List<GameObject> cars = new List<GameObject> { asset("Car", "MovingObstacle", 3.6f, 1.5f, 3) };
-        cars[0].AddComponent<ObjectsMovement>();
+        if (level == "Aladdin")
+        {
+            cars.Add(asset("JumpingCar", "MovingObstacle", 3.6f, 1.5f, 3));
+            cars[1].AddComponent<JumpMovementObstacles>();
+        }
+        cars.ForEach(car => car.AddComponent<ObjectsMovement>());
         GameObject road = row("Road", "Floor", 1, coins);
         road.AddComponent<ObjectsInRoad>();
         add<SpawnCar>(road, ("cars", cars), ("yPosition", 0.5f), ("leftYAngles", 90f), ("rightYAngles", -90f));
@@ -127,6 +153,10 @@ public static partial class Host
         sound(rail, "train bell");
         rail.AddComponent<ObjectsInTrain>();
         add<SpawnTrain>(rail, ("train", train), ("yPosition", 1f), ("leftYAngles", 90f), ("rightYAngles", -90f));
+        if (level == "China")
+        {
+            add<DragonFire>(rail, ("fire", particles("DragonFire", false, rail.transform).GetComponent<ParticleSystem>()));
+        }
         // The warning light is the rail's last child.
         add<Light>(make("WarningLight", rail.transform, 18, 2), ("color", new Color(1, 0, 0)));
         Resources.add(path + "Train", rail);

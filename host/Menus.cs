@@ -105,6 +105,15 @@ public static partial class Host
         button("Menu", helpController.changeToMenu);
     }
 
+    //The TextMesh Pro benchmark: one of each spawn type
+    private static void benchmark()
+    {
+        for (int spawnType = 0; spawnType < 2; spawnType++)
+        {
+            add<TMPro.Examples.Benchmark03>(make("Benchmark03"), ("SpawnType", spawnType), ("TheFont", new Font("placeholder font")));
+        }
+    }
+
     private static void credits()
     {
         make("CreditsController").AddComponent<CreditsController>();

@@ -289,7 +289,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles
         {
             get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
         }
 
         // Setting the parent keeps the world position.
