@@ -69,6 +69,36 @@ public class LevelTests : HostTest
     }
 
     [Fact]
+    public void aForwardHopUndoingABackStepDoesNotScore()
+    {
+        Host.start("Christmas");
+        run("press Space", "press Down", "wait 0.3");
+
+        string screen = run("press Up", "wait 0.3");
+
+        Assert.Equal(-4, player().position.z);
+        Assert.Contains("text Distance: 0", screen);
+        Assert.Contains("text Distance: 1", run("press Up", "wait 0.3"));
+    }
+
+    [Fact]
+    public void sideHopsStopAtTheEdge()
+    {
+        Host.start("Christmas");
+        run("press Space");
+        for (int hop = 1; hop <= 4; hop++)
+        {
+            run("press Left", "wait 0.3");
+        }
+        Assert.Equal(-16, player().position.x);
+
+        run("press Left", "wait 0.3");
+
+        Assert.Equal(-16, player().position.x);
+        Assert.True(find<PlayerController>().isAlive());
+    }
+
+    [Fact]
     public void aCoinTakenAddsTen()
     {
         Host.start("Christmas");

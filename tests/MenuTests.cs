@@ -48,7 +48,7 @@ public class MenuTests : HostTest
 
         Assert.True(Application.hasQuit);
         Game.current = null;
-        Assert.True(GameSave.load());
+        Host.start("MainMenu");
         Assert.Equal(30, Game.current.coins);
     }
 
