@@ -57,9 +57,9 @@ public class Breath : MonoBehaviour {
 
     public void startBreath()
     {
-        // Every breath starts with the exhale phase. Calling this while already breathing can
-        // leave both flags true, and then only the exhale branch runs.
+        // Every breath starts with the exhale phase, also when it's called while inhaling.
         exhale = true;
+        inspire = false;
     }
 
     private void Awake()

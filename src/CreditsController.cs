@@ -31,6 +31,8 @@ public class CreditsController : MonoBehaviour
         if (currenTime >= 42)
         {
             StartCoroutine(LoadLevelAfterDelay(0.3f, "MainMenu"));
+            //the timer starts again, so the menu is loaded only once
+            currenTime = 0;
         }
 
     }

@@ -67,7 +67,7 @@ public static class GameSave
         }
 
         BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.Create(Application.persistentDataPath + "/CrossyRoadSave.cr");
+        using FileStream file = File.Create(Application.persistentDataPath + "/CrossyRoadSave.cr");
         bf.Serialize(file, Game.current);
         file.Close();
 
@@ -82,7 +82,7 @@ public static class GameSave
             // The binder makes deserialization throw a SerializationException on any type outside
             // the allowed set, so load does not return false for that case.
             bf.Binder = new SaveBinder();
-            FileStream file = File.Open(Application.persistentDataPath + "/CrossyRoadSave.cr", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/CrossyRoadSave.cr", FileMode.Open);
             // Loading replaces Game.current, so the loaded object becomes the live game state.
             Game.current = (Game) bf.Deserialize(file);
             file.Close();

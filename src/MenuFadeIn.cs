@@ -28,7 +28,7 @@ public class MenuFadeIn : MonoBehaviour
         fade = true;
         maxAlpha = 1f;
         minAlpha = 0f;
-        currentTime = 0;
+        currentTime = effectTime = 0;
 
         play.interactable = credits.interactable = help.interactable = character.interactable = false;
     }

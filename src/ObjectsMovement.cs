@@ -127,10 +127,11 @@ public class ObjectsMovement : MonoBehaviour {
     //to the tag, and also if there is another player on it
     void OnTriggerExit(Collider other)
     {
-        //if the object that left it's a player and the player isn't on it, we delete
+        //if the object that left it's a player, he isn't on it any more, so we delete
         //the object, because there is no player in it
-        if (other.tag == "Player" && !playerInObject)
+        if (other.tag == "Player")
         {
+            playerInObject = false;
             carToDetach = null;
         }
     }

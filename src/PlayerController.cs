@@ -433,9 +433,13 @@ public class PlayerController : MonoBehaviour {
         {
         middlePos.z = this.transform.position.z + 2;
         }
-        else
+        else if (direction == "Down")
         {
             middlePos.z = this.transform.position.z - 2;
+        }
+        else
+        {
+            middlePos.z = this.transform.position.z;
         }
 
         return middlePos;
@@ -492,12 +496,12 @@ public class PlayerController : MonoBehaviour {
 
         //we have to seach one position in the depth
         float depth = 0f;
-        //determine if we need to search in forwards or back positions
+        //determine if we need to search in forwards or back positions, sideways keeps the row
         if (direction == "Up")
         {
             depth = 4f;
         }
-        else
+        else if (direction == "Down")
         {
             depth = -4f; 
         }
@@ -529,12 +533,16 @@ public class PlayerController : MonoBehaviour {
         }
         else
         {
-            // When the right cell is nearer but blocked, the left cell is not tried and no hop
-            // happens, although the animations have already started.
+            //the right position is the closest one, and the left one is tried when it's blocked
             if (!collisionWithStaticAfterPlatforms(rightPos))
             {
                 middlePos = calculateMiddlePositionFloor(right, direction);
                 movejump.startMoveJumpPlatforms(rightPos, middlePos);
+            }
+            else if (!collisionWithStaticAfterPlatforms(leftPos))
+            {
+                middlePos = calculateMiddlePositionFloor(left, direction);
+                movejump.startMoveJumpPlatforms(leftPos, middlePos);
             }
         }
 

@@ -144,8 +144,9 @@ public class Rain : MonoBehaviour {
         if (timeInDark >= timeDurationRain)
         {
 
-            //we deactivate the particles system
+            //we deactivate the particles system and put out a lightning that is still lit
             rain.transform.gameObject.SetActive(false);
+            lightningLight.enabled = false;
 
             dark = false;
             goToClear = true;

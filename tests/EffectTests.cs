@@ -40,6 +40,20 @@ public class EffectTests : HostTest
     }
 
     [Fact]
+    public void aStormEndingDuringAFlashPutsItOut()
+    {
+        Host.start("China");
+        Rain rain = find<Rain>();
+        Assert.True(within(600, () => rain.lightningLight.enabled));
+
+        //the rain time runs out while the flash is lit
+        rain.timeDurationRain = 0;
+
+        Assert.True(within(30, () => rain.light.color == rain.clearSky));
+        Assert.False(rain.lightningLight.enabled);
+    }
+
+    [Fact]
     public void desertFogComesAndGoes()
     {
         Host.start("Aladdin");
