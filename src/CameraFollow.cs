@@ -38,7 +38,7 @@ public class CameraFollow : MonoBehaviour
                 {
                     case "Up":
                         smoothTime = 1f;
-                        playerPos = player.transform.position + new Vector3(0, 0, 10); ;
+                        playerPos = player.transform.position + new Vector3(0, 0, 10);
                         gameObject.transform.position = Vector3.SmoothDamp(transform.position, playerPos, ref velocity, smoothTime);
                         break;
                     case "Left":

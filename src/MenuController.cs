@@ -84,8 +84,8 @@ public class MenuController : MonoBehaviour
             audioSource.PlayDelayed(4.5f);
             if (!GameSave.load())
             {
-                // The instance is not used here; save runs after it is constructed.
-                Game game = new Game();
+                // The constructor sets Game.current, which save writes.
+                new Game();
                 GameSave.save();
             }
             PlayerPrefs.SetInt("isFirstTime", 1);

@@ -731,7 +731,7 @@ public class PlayerController : MonoBehaviour {
             // dead, so the death effect plays once.
             alive = false;
             //Instantiate the death particles at the player's location.
-            GameObject deathPart = Instantiate(deathParticles) as GameObject;
+            GameObject deathPart = Instantiate(deathParticles);
             Vector3 partPos = transform.position;
             //Raise the particles just a little bit from the game board
             partPos.y += 0.5f;
@@ -832,8 +832,6 @@ public class PlayerController : MonoBehaviour {
     void collisionLateral() {
         //And set up the new size of the player
         transform.localScale = new Vector3(1.2f,0.15f,1.2f);
-        // Lateral hits flatten the player in y and drop him to his resting height.
-        transform.position = new Vector3(transform.position.x, yPos, transform.position.z);
 
         //And place the player in the correct height.
         Vector3 fixPos = transform.position;
@@ -846,9 +844,6 @@ public class PlayerController : MonoBehaviour {
 
         //Get a random angle between -20 and 20 to rotate the player in z or x.
         float angle = Random.Range(-20, 21);
-
-        //Get the actual rotation of the player
-        Vector3 rotation = transform.localEulerAngles;
 
         //Play the sounds.
         audioSource.PlayOneShot(SoundManager.current.getCollisionClip());
