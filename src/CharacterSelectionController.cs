@@ -73,7 +73,7 @@ public class CharacterSelectionController : MonoBehaviour {
         List<Character> scene = Game.current.charactersScene[selectedScenePosition];
         // This assumes the focused position indexes into this scene's character list. Empty lists
         // are skipped, so the labels keep their old text.
-        int characterPos = actualCharacterScroll.actualCharacterPosition();
+        int characterPos = actualCharacterScroll.actualElementPosition();
 
         if (scene.Count > 0)
         {
@@ -119,7 +119,7 @@ public class CharacterSelectionController : MonoBehaviour {
                 // first character, so only one list is active at a time.
                 charactersScroll[selectedScenePosition].SetActive(false);
                 actualCharacterScroll.setElementSizeNotFocused();
-                activateCharacterPanel(scenesScroll.actualCharacterPosition(), 0);
+                activateCharacterPanel(scenesScroll.actualElementPosition(), 0);
                 changeButtonSaveUnlockState();
                 // Clearing the selection makes the next character drag adopt the newly focused
                 // element as its starting point.
@@ -208,7 +208,7 @@ public class CharacterSelectionController : MonoBehaviour {
             Game.current.coins -= cost;
             coins.text = Game.current.coins.ToString();
             List<Character> scene = Game.current.charactersScene[selectedScenePosition];
-            scene[actualCharacterScroll.actualCharacterPosition()].adquired = true;
+            scene[actualCharacterScroll.actualElementPosition()].adquired = true;
             actualCharacterScroll.setUnlocked();
             changeButtonSaveUnlockState();
         }
@@ -226,7 +226,7 @@ public class CharacterSelectionController : MonoBehaviour {
         if (saveUnlock.text == "Save")
         {
             Game.current.scenePos = selectedScenePosition;
-            Game.current.characterPos = actualCharacterScroll.actualCharacterPosition();
+            Game.current.characterPos = actualCharacterScroll.actualElementPosition();
 
             StartCoroutine(LoadLevelAfterDelay(0.3f, "Mainmenu"));
         }

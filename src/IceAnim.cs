@@ -26,7 +26,7 @@ public class IceAnim : MonoBehaviour
         return time / timeAnim >= 1;
     }
 
-    private void refreshScale(float positionY)
+    private void refreshPosition(float positionY)
     {
         time += Time.deltaTime;
         // Lerp from the current position, not a fixed start, so the motion eases out and reaches
@@ -55,7 +55,7 @@ public class IceAnim : MonoBehaviour
     {
         if (decrease)
         {
-            refreshScale(yMinPosition);
+            refreshPosition(yMinPosition);
             if (animFinished())
             {
                 decrease = false;
@@ -65,7 +65,7 @@ public class IceAnim : MonoBehaviour
         }
         else if (increase)
         {
-            refreshScale(yMaxPosition);
+            refreshPosition(yMaxPosition);
             if (animFinished())
             {
                 restartVariables();

@@ -83,7 +83,7 @@ public class Scroller : MonoBehaviour {
     }
 
     //Returns the actual selected element
-    public int actualCharacterPosition () {
+    public int actualElementPosition () {
         return index;
     }
 
