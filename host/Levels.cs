@@ -8,6 +8,8 @@ using UnityEngine.UI;
 public static partial class Host
 {
     private static readonly string[] levels = { "Christmas", "Aladdin", "China" };
+    //The characters of Game, scene by scene, in the order of SoundManager.characters_death
+    private static readonly string[] characters = { "Elf", "Penguin", "GingerMan", "Abu", "Aladdin", "Iago", "Cai Shen", "Doll", "Panda" };
     private static GameObject eagle;
 
     private static void level()
@@ -73,7 +75,6 @@ public static partial class Host
     {
         GameObject deathParticles = particles("DeathParticles", true);
         Engine.asset(deathParticles);
-        string[] characters = { "Elf", "Penguin", "GingerMan", "Abu", "Aladdin", "Iago", "Cai Shen", "Doll", "Panda" };
         foreach (string name in characters)
         {
             GameObject character = make(name);

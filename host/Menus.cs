@@ -52,11 +52,10 @@ public static partial class Host
         ScrollRect list = make("CharacterList").AddComponent<ScrollRect>();
 
         GameObject scenesScroll = make("Scenes");
-        string[] names = { "Christmas", "Aladdin", "China" };
         GameObject[] sceneElements = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            sceneElements[i] = make(names[i], scenesScroll.transform, i * 150);
+            sceneElements[i] = make(levels[i], scenesScroll.transform, i * 150);
         }
         scenesScroll.AddComponent<RectTransform>();
         Scroller scenes = add<Scroller>(scenesScroll, ("center", center), ("elements", sceneElements), ("scrollRight", true));
