@@ -67,11 +67,7 @@ public class EffectTests : HostTest
     [Fact]
     public void dragonBreathesFireWhileTheWarningLightIsOn()
     {
-        for (int seed = 1; Object.FindObjectsOfType<DragonFire>().Length == 0; seed++)
-        {
-            UnityEngine.Random.InitState(seed);
-            Host.start("China");
-        }
+        startLevel("China", () => Object.FindObjectsOfType<DragonFire>().Length > 0);
         DragonFire dragon = find<DragonFire>();
         ObjectsInTrain rail = dragon.GetComponent<ObjectsInTrain>();
         Assert.False(dragon.fire.isPlaying);

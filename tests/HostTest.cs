@@ -29,6 +29,20 @@ public abstract class HostTest : IDisposable
         return screen;
     }
 
+    //Starts the level on the first seed whose rows suit the test
+    protected void startLevel(string level, Func<bool> suits)
+    {
+        for (int seed = 1; ; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            Host.start(level);
+            if (suits())
+            {
+                return;
+            }
+        }
+    }
+
     protected static T find<T>() where T : UnityEngine.Object
     {
         return UnityEngine.Object.FindObjectsOfType<T>()[0];

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,20 +6,6 @@ using Object = UnityEngine.Object;
 //Jobs 8 and 9: playing a level
 public class LevelTests : HostTest
 {
-    //Starts the level on the first seed whose rows suit the test
-    private void startLevel(string level, Func<bool> suits)
-    {
-        for (int seed = 1; ; seed++)
-        {
-            UnityEngine.Random.InitState(seed);
-            Host.start(level);
-            if (suits())
-            {
-                return;
-            }
-        }
-    }
-
     //The name of the row at z
     private static string row(int z)
     {
